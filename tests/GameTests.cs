@@ -5,9 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The engine stand-in is one static world, so the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 /// <summary>
 /// Each test builds its scene with the example's own code and runs frames as the example does.
 /// </summary>
@@ -154,6 +151,7 @@ public class GameTests
         Assert.Equal(string.Empty, Player.ArrTargetFish[nSlot]);
         Assert.Equal(string.Empty, Player.tx_MissionArr[nSlot].text);
         Assert.True(objFish == null);
+        Assert.Equal(6, Fish(n => true).Length);
     }
 
     [Fact]
@@ -161,6 +159,8 @@ public class GameTests
     {
         Scenes.Load("Play", "nSound=0");
         GameObject objPlayer = Scenes.Find("Player");
+        Assert.Equal("x" + ScGameData.gGameData.arrFishCatchCount[0], Player.tx_Mission.text);
+        Assert.Equal(ScGameData.gGameData.arrFishCatchCount[0], Player.nMissionArr.Sum());
         objPlayer.SendMessage("ChectNextStage");
         Scenes.Wait(1);
         Assert.Equal("stage 2", Player.tx_Stage.text);
