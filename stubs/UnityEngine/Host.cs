@@ -64,7 +64,8 @@ namespace UnityEngine
 
             foreach (MonoBehaviour behaviour in arrBehaviour)
             {
-                if (IsRunning(behaviour))
+                // One woken during this frame's updates starts next frame, before its first Update.
+                if (behaviour.isStarted && IsRunning(behaviour))
                 {
                     behaviour.Call("Update", null);
                 }
