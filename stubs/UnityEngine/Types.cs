@@ -45,18 +45,15 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Nothing is drawn, so only the alpha, which the scripts read, is kept.
+    /// </summary>
     public struct Color
     {
-        public float r;
-        public float g;
-        public float b;
         public float a;
 
         public Color(float r, float g, float b, float a)
         {
-            this.r = r;
-            this.g = g;
-            this.b = b;
             this.a = a;
         }
     }
