@@ -24,10 +24,10 @@ public class ScNeedle : MonoBehaviour {
 	void Start () {
         gNeedle = this;
         thisbox = GetComponent<BoxCollider2D>();
-        nCount = 0;
         // Reads the eighth character of the sprite name as the hook number, for example TNeedle3
         // gives 3, so the name must keep that form.
         nItemNumber = int.Parse(GetComponent<Image>().sprite.name.Substring(7, 1));
+        nCount = nItemNumber % 9;
         thisbox.offset = vOffset[nItemNumber - 1];
         thisbox.size = vSize[nItemNumber - 1];
         transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
@@ -53,7 +53,8 @@ public class ScNeedle : MonoBehaviour {
     }
 
     /// <summary>
-    /// Cycles through all nine hooks, wrapping back to the first after the ninth.
+    /// Cycles through all nine hooks from the one after the hook shown, wrapping back to the first
+    /// after the ninth.
     /// </summary>
     public void ChangeNeedle() {
         thisbox.offset = vOffset[nCount];

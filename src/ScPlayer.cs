@@ -406,14 +406,15 @@ public class ScPlayer : MonoBehaviour
                     }
                 }
 
-                // The first wrong catch opens the continue screen; once IsFollowing is set, any
-                // later one goes to the quick final game over.
+                // The first wrong catch opens the continue screen; once IsFollowing is set, a wrong
+                // catch in a later cast goes to the quick final game over. Further wrong fish in the
+                // cast that started a game over start no other.
                 if (!IsFollowing)
                 {
                     StartCoroutine(GameOver());
                     IsFollowing = true;
                 }
-                else
+                else if (!IsGameOver)
                 {
                     StartCoroutine(GameOver2());
                 }
@@ -522,7 +523,8 @@ public class ScPlayer : MonoBehaviour
 
     /// <summary>
     /// Shows the continue screen and flips the UI camera's z and depth so that screen draws on top,
-    /// then counts fGameOver to 10 over about ten seconds while filling the timer.
+    /// then counts fGameOver to 10 over about ten seconds while filling the timer, or until the
+    /// player continues.
     /// </summary>
     IEnumerator GameOver()
     {
@@ -539,7 +541,7 @@ public class ScPlayer : MonoBehaviour
 
         isRestart = true;
 
-        while (fGameOver < 10)
+        while (fGameOver < 10 && !IsReGame)
         {
             Img_Timer.fillAmount = 1 - (fGameOver / 10);
             fGameOver += Time.deltaTime;
@@ -866,9 +868,9 @@ public class ScPlayer : MonoBehaviour
         ScGameData.gGameData.nStage += 4;
         nNowStage += 4;
 
-        if (nNowStage > 42)
+        if (ScGameData.gGameData.nStage > 42)
         {
-            nNowStage = 0;
+            ScGameData.gGameData.nStage -= 42;
         }
         IsGameChect = true;
     }

@@ -109,13 +109,13 @@ public class ScShopScale : MonoBehaviour
         {
             Timer -= Time.deltaTime * 5;
 
-            transform.localEulerAngles = new Vector3(0, 0, Timer);
+            transform.localScale = new Vector3(1 - fScale + Timer, 1 - fScale + Timer, 1 - fScale + Timer);
 
 
             if (Timer <= 0)
             {
                 Timer = 0;
-                transform.localEulerAngles = new Vector3(0, 0, 0);
+                transform.localScale = new Vector3(1 - fScale, 1 - fScale, 1 - fScale);
 
             }
 

@@ -113,8 +113,8 @@ public class ScTitle : MonoBehaviour {
             if(Img_btn[Img_btn.Length-1].color.a >= 1) {
                 for (int i = 0; i < Img_btn.Length; ++i) {
                     Img_btn[i].color = new Color(1, 1, 1, 1f);
-                    StartCoroutine(ChangeScene("FishLogin"));
                 }
+                StartCoroutine(ChangeScene("FishLogin"));
             }
             ++nCount;
             yield return null;

@@ -180,7 +180,7 @@ public class GameTests
 
         objPlayer.SendMessage("ChectNextStage1");
         Assert.Equal(5, ScGameData.gGameData.nStage);
-        Assert.Equal(0, Player.nNowStage);
+        Assert.Equal(47, Player.nNowStage);
     }
 
     [Fact]
@@ -214,6 +214,23 @@ public class GameTests
 
         Assert.True(isEyeOpenAgain);
         Assert.Equal("FishLogin", Host.LoadedScene);
+    }
+
+    [Fact]
+    public void TwoWrongFishInOneCastStillOfferTheContinue()
+    {
+        LoadPlay(() => Fish(n => n == 0).Length > 1, "nSound=0");
+        GameObject[] arrWrong = Fish(n => n == 0);
+        Host.Press();
+        Scenes.Wait(30);
+        Scenes.Hit(Scenes.Find("PLine/PNeedle"), arrWrong[0]);
+        Scenes.Hit(Scenes.Find("PLine/PNeedle"), arrWrong[1]);
+        Host.Release();
+        Scenes.Wait(240);
+
+        Assert.Equal("Play", Host.LoadedScene);
+        Assert.True(Player.objGameOver.activeSelf);
+        Assert.False(Player.objGameOver2.activeSelf);
     }
 
     [Fact]
@@ -259,6 +276,25 @@ public class GameTests
         Host.SetNetwork(false);
     }
 
+    [Fact]
+    public void AContinueWhoseAdOutlastsTheCountdownStillGivesTheLifeBack()
+    {
+        Host.SetNetwork(true);
+        LoadPlay(() => Fish(n => n == 0).Length > 0, "nSound=0", "nRank=99");
+        Catch(Fish(n => n == 0)[0]);
+        Scenes.Wait(30);
+        Scenes.Find("Player").SendMessage("ReStart");
+        // The stand-in's ad ends at once; this one is still showing when the countdown would end.
+        Player.isPlayAds = true;
+        Scenes.Wait(660);
+        Player.isPlayAds = false;
+        Scenes.Wait(1);
+
+        Assert.Equal("Play", Host.LoadedScene);
+        Assert.Equal(1, Player.ImgLife.fillAmount);
+        Host.SetNetwork(false);
+    }
+
     [Theory]
     [InlineData(true, 0, true)]
     [InlineData(true, 1, false)]
@@ -298,13 +334,13 @@ public class GameTests
         for (int i = 1; i <= 9; i++)
         {
             objNeedle.SendMessage("ChangeNeedle");
-            Assert.Equal("TNeedle" + i, objNeedle.GetComponent<Image>().sprite.name);
+            Assert.Equal("TNeedle" + ((i + 2) % 9 + 1), objNeedle.GetComponent<Image>().sprite.name);
         }
 
-        Assert.Equal(new Vector2(70, 62), box.size);
+        Assert.Equal(new Vector2(65, 106), box.size);
         objNeedle.SendMessage("ChangeNeedle");
-        Assert.Equal("TNeedle1", objNeedle.GetComponent<Image>().sprite.name);
-        Assert.Equal(new Vector2(40, 63), box.size);
+        Assert.Equal("TNeedle4", objNeedle.GetComponent<Image>().sprite.name);
+        Assert.Equal(new Vector2(100, 85), box.size);
     }
 
     [Fact]
