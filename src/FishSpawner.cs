@@ -12,7 +12,7 @@ public class FishSpawner : MonoBehaviour
     public GameObject[] fishPrefabs;
     public int nFishCount;
     public int nCount;
-    public int nMinSommer = ScPlayer.LEVELPATTEN;
+    public int nMinSommer = ScPlayer.LEVELPATTERN;
 
     public GameObject objCanvas;
     public bool IsTarget;

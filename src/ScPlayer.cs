@@ -50,7 +50,7 @@ public class ScPlayer : MonoBehaviour
     public bool IsGameOverChect;
 
     public int nGameLevel;
-    public const int LEVELPATTEN = 3;
+    public const int LEVELPATTERN = 3;
 
     public Text tx_Stage;
 

@@ -37,8 +37,8 @@ public class ScShopShake : MonoBehaviour
         {
             if (nTimerCount >= 3)
             {
-               // ShakeZezo brings a positive angle back to 0 during the 3-second pause.
-               StartCoroutine(ShakeZezo());
+               // ShakeZero brings a positive angle back to 0 during the 3-second pause.
+               StartCoroutine(ShakeZero());
                 nTimerCount = 0;
                 yield return new WaitForSeconds(3.0f);
             }
@@ -69,7 +69,7 @@ public class ScShopShake : MonoBehaviour
         }
     }
 
-    public IEnumerator ShakeZezo()
+    public IEnumerator ShakeZero()
     {
         while (Timer > 0)
         {
