@@ -725,23 +725,23 @@ public class ScPlayer : MonoBehaviour
     public int[] getRandomInt(int length, int min, int max)
     {
         int[] ints = new int[length];
-        bool boo;
+        bool isRepeat;
 
         for (int i = 0; i < length; i++)
         {
             do
             {
-                ints[i] = UnityEngine.Random.Range(min, max);
-                boo = false;
-                for (int run = 0; run < i; run++)
+                ints[i] = Random.Range(min, max);
+                isRepeat = false;
+                for (int j = 0; j < i; j++)
                 {
-                    if (ints[run] == ints[i])
+                    if (ints[j] == ints[i])
                     {
-                        boo = true;
+                        isRepeat = true;
                         break;
                     }
                 }
-            } while (boo);
+            } while (isRepeat);
         }
 
         return ints;
