@@ -17,7 +17,7 @@ public class ScTitle : MonoBehaviour {
     public GameObject objScroll;
     public Image Img_Start;
     public Image Img_Light;
-    int nExcess = 0;
+    int nScrollY = 0;
     public GameObject objLobby;
     public Image[] Img_btn;
     public int nCount;
@@ -29,7 +29,7 @@ public class ScTitle : MonoBehaviour {
     public AudioClip PlayClip;
 
     void Start() {
-        nExcess = 0;
+        nScrollY = 0;
         // Holds five buttons, so objLobby must have at most five children or the fill loop goes
         // out of range.
         Img_btn = new Image[5];
@@ -89,9 +89,9 @@ public class ScTitle : MonoBehaviour {
     public IEnumerator StartMenu() {
         // Moves 20 units a frame, so 64 frames reach 1280, where the position is clamped.
         while(objScroll.transform.localPosition.y <=1280) {
-            nExcess += 20;
-            objScroll.transform.localPosition = new Vector3(0,nExcess,0);
-            if (nExcess >= 1280) {
+            nScrollY += 20;
+            objScroll.transform.localPosition = new Vector3(0,nScrollY,0);
+            if (nScrollY >= 1280) {
                 objScroll.transform.localPosition = new Vector3(0, 1280, 0);
                 // The loop keeps running after the clamp, and nCount is zero only before
                 // StartAlpha has stepped, so the fade starts once.
