@@ -474,7 +474,6 @@ public class ScPlayer : MonoBehaviour
 
         ScMission.gMission.nStage++;
         ScGameData.gGameData.nStage++;
-        int nStage = ScGameData.gGameData.nStage;
         nNowStage++;
         tx_Stage.text = "stage " + nNowStage;
 
@@ -495,8 +494,6 @@ public class ScPlayer : MonoBehaviour
         }
 
         FishSpawner.gFishSpawner.nCount = 0;
-
-        int nMissionCount = ScMission.gMission.nStageCount[ScMission.gMission.nStage] - nMissionScore;
 
         nMissionStack = 0;
 
@@ -597,8 +594,7 @@ public class ScPlayer : MonoBehaviour
         FishSpawner.gFishSpawner.nFishCount = 0;
 
         ScGameData.gGameData.nStage = 1;
-        int nStage = ScGameData.gGameData.nStage;
-        tx_Stage.text = "stage " + nStage;
+        tx_Stage.text = "stage " + ScGameData.gGameData.nStage;
 
         int nMissionCount = ScMission.gMission.nStageCount[ScMission.gMission.nStage] - nMissionScore;
 
@@ -643,9 +639,7 @@ public class ScPlayer : MonoBehaviour
         {
             // Random.Range with ints excludes the maximum, so the last fish number in the range is
             // never rolled.
-            int nFishNumber = Random.Range(nFishMinRange, nFishMaxRange);
-
-            arrSommerRandomRange[i] = nFishNumber;
+            arrSommerRandomRange[i] = Random.Range(nFishMinRange, nFishMaxRange);
         }
 
         int nListCount = 0;
@@ -798,9 +792,8 @@ public class ScPlayer : MonoBehaviour
         Destroy(objFish.GetComponent<BoxCollider>());
         Destroy(objFish.GetComponent<Rigidbody>());
 
-        RectTransform rectTransform;
         float fDivideSize = 60;
-        rectTransform = objFish.GetComponent<RectTransform>();
+        RectTransform rectTransform = objFish.GetComponent<RectTransform>();
 
         if (objFish.name == "Fish002(Clone)" || objFish.name == "Fish015(Clone)")
         {
@@ -820,8 +813,7 @@ public class ScPlayer : MonoBehaviour
         // Height is fixed at fDivideSize and width keeps the sprite's aspect ratio. For example, a
         // 50x100 rect with size 60 gives 30x60.
         float fWidth = 100 / rectTransform.rect.height * rectTransform.rect.width * fDivideSize * 0.01f;
-        float fHeight = fDivideSize;
-        objFish.GetComponent<RectTransform>().sizeDelta = new Vector2(fWidth, fHeight);
+        rectTransform.sizeDelta = new Vector2(fWidth, fDivideSize);
     }
 
     public void MoveLobby()
