@@ -432,24 +432,21 @@ public class ScPlayer : MonoBehaviour
             {
                 for (int i = nOnceCount; i < ArrTargetFish.Length; i++)
                 {
-                    if (i <= ArrTargetFish.Length - 1)
+                    if (nMissionArr[i] == 0)
                     {
-                        if (nMissionArr[i] == 0)
+                        IsCheckOnce = true;
+                    }
+                    else
+                    {
+                        Debug.Log(i);
+                        if (objTarget[i] != null)
                         {
-                            IsCheckOnce = true;
-                        }
-                        else
-                        {
-                            Debug.Log(i);
-                            if (objTarget[i] != null)
+                            if (IsCheckOnce)
                             {
-                                if (IsCheckOnce)
-                                {
-                                    objTarget[i].transform.localPosition = new Vector3(objTarget[i].transform.localPosition.x - 230, 90, 0);
-                                }
-
-                                tx_MissionArr[i].transform.localPosition = new Vector3(tx_MissionArr[i].transform.localPosition.x - 230, 17, 0);
+                                objTarget[i].transform.localPosition = new Vector3(objTarget[i].transform.localPosition.x - 230, 90, 0);
                             }
+
+                            tx_MissionArr[i].transform.localPosition = new Vector3(tx_MissionArr[i].transform.localPosition.x - 230, 17, 0);
                         }
                     }
                 }
