@@ -667,7 +667,7 @@ public class ScPlayer : MonoBehaviour
 
             // Only three target slots exist; a fourth distinct fish is discarded and the index is
             // rolled again.
-            if (i >= 3)
+            if (i >= ArrTargetFish.Length)
             {
                 i--;
                 IsOverLap = true;
@@ -689,7 +689,7 @@ public class ScPlayer : MonoBehaviour
             }
         }
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < tx_MissionArr.Length; i++)
         {
             tx_MissionArr[i].text = "x " + nMissionArr[i];
 

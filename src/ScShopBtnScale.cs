@@ -32,7 +32,7 @@ public class ScShopBtnScale : MonoBehaviour
 
             isSwitch = false;
 
-            gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+            gameObject.transform.localScale = Vector3.one;
 
             StartCoroutine(Move());
         }

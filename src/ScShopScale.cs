@@ -49,7 +49,7 @@ public class ScShopScale : MonoBehaviour
             nTimerCount = 0;
             isSwitch = false;
             Timer = 0;
-            transform.localEulerAngles = new Vector3(0, 0, 0);
+            transform.localEulerAngles = Vector3.zero;
             StartCoroutine(Scale());
         }
     }

@@ -25,7 +25,7 @@ public class ScShopShake : MonoBehaviour
         {
             isSwitch = false;
             Timer = 0;
-            transform.localEulerAngles = new Vector3(0, 0, 0);
+            transform.localEulerAngles = Vector3.zero;
             StartCoroutine(Shake());
         }
     }
@@ -80,7 +80,7 @@ public class ScShopShake : MonoBehaviour
             if (Timer <= 0)
             {
                 Timer = 0;
-                transform.localEulerAngles = new Vector3(0, 0, 0);
+                transform.localEulerAngles = Vector3.zero;
 
             }
 

@@ -20,7 +20,7 @@ public class ScShopUpdown : MonoBehaviour
         {
             isSwitch = false;
             Timer = 0;
-            transform.localPosition = new Vector3(0, 0, 0);
+            transform.localPosition = Vector3.zero;
             StartCoroutine(Move());
 
         }
