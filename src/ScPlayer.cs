@@ -757,8 +757,8 @@ public class ScPlayer : MonoBehaviour
 
         GameObject objFish = Instantiate(FishSpawner.gFishSpawner.fishPrefabs[nFishNumber]);
 
-        // Strips the first four characters and the trailing "(Clone)" plus the last four
-        // characters, giving the name compared with hooked fish in ChildFish.
+        // Strips the leading "Fish" and the trailing "(Clone)", so "Fish003(Clone)" gives "003", the
+        // name compared with hooked fish in ChildFish.
         strTargetFish = objFish.name.Substring(4, objFish.name.Length - 11);
         ArrTargetFish[i] = strTargetFish;
         objTarget[i] = objFish;
