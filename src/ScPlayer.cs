@@ -328,7 +328,7 @@ public class ScPlayer : MonoBehaviour
     void ChildFish()
     {
         // 99 is a sentinel meaning no target slot was finished by this cast.
-        int nOnceCount = 99;
+        int nFinishedSlot = 99;
 
         bool IsCheckOnce = false;
 
@@ -354,7 +354,7 @@ public class ScPlayer : MonoBehaviour
                     if (nMissionArr[i] == 0)
                     {
                         Destroy(objTarget[i]);
-                        nOnceCount = i;
+                        nFinishedSlot = i;
                     }
                 }
 
@@ -426,11 +426,11 @@ public class ScPlayer : MonoBehaviour
 
 
         // When a slot was emptied, the slots after it slide 230 units left to close the gap.
-        if (nOnceCount != 99)
+        if (nFinishedSlot != 99)
         {
-            if (nMissionArr[nOnceCount] == 0)
+            if (nMissionArr[nFinishedSlot] == 0)
             {
-                for (int i = nOnceCount; i < ArrTargetFish.Length; i++)
+                for (int i = nFinishedSlot; i < ArrTargetFish.Length; i++)
                 {
                     if (nMissionArr[i] == 0)
                     {
